@@ -1,0 +1,6 @@
+/// <summary>
+/// Type of PlayerData's angle field.
+/// </summary>
+public enum AngleEnum
+{
+}
