@@ -115,7 +115,7 @@ public static class Scene
         // Camara
         data.gameCamera = cameraRig.AddComponent<GameCamera>();
         Follow(cameraRig, rider, -2);
-        Make("MainCamera", cameraRig.transform, 0, -2, tag: "MainCamera").AddComponent<Camera>();
+        Make("MainCamera", cameraRig.transform, tag: "MainCamera").AddComponent<Camera>();
 
         // Menus
         ButtonPlay play = Button<ButtonPlay>("ButtonPlay", menu);

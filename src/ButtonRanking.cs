@@ -15,7 +15,7 @@ public class ButtonRanking : ButtonAction
         // The leaderboard opens only for a user signed in to the game service.
         if (Social.localUser.authenticated)
         {
-            ((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+            ((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI("LEADERBOARD_ID_ARCADE");
         }
     }
 }

@@ -29,8 +29,7 @@ public class GameCamera : MonoBehaviour {
 	//Es como si los hijos estubieran sobre el player todo el rato, pero se levantan hasta que llega el choque
 	IEnumerator Shake () {
 		//Esta variable es para saber si está pausado o no :D
-		if(GameData.instance.timeController.isPaused){
-			// Shakes only while isPaused is true as read here.
+		if(!GameData.instance.timeController.isPaused){
 			float elapsed = 0.0f;
 			
 			//Guarda la posición original de la cámara

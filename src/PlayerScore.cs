@@ -59,7 +59,7 @@ public class PlayerScore {
 		BinaryFormatter bf = new BinaryFormatter();
 		FileStream file = File.Create(_saveDataName);
 		SaveData data = new SaveData();
-		// Writes a default SaveData; the high score is not copied in.
+		data.savedHighScore = _highScore;
 		bf.Serialize(file, data);		//Trasforma los datos en algo illegible :D
 		file.Close();
 	}
@@ -71,7 +71,7 @@ public class PlayerScore {
 			bf.Binder = new SaveDataBinder();
 			FileStream file = File.Open(_saveDataName, FileMode.Open);
 			SaveData data = (SaveData)bf.Deserialize(file);
-			
+			_highScore = data.savedHighScore;
 			
 			file.Close();
 		}

@@ -54,6 +54,18 @@ public abstract class SceneTest : IDisposable
         Step(51);
     }
 
+    /// <summary>
+    /// At full lock the rider slows and the avalanche ends the run.
+    /// </summary>
+    protected static void RideUntilScoreScreen(float x = 700)
+    {
+        Input.Press(x);
+        for (int i = 0; i < 5000 && !Showing("PuntuationMenu"); i++)
+        {
+            Step(1);
+        }
+    }
+
     protected static void Ride(float x, int steps)
     {
         Input.Press(x);
