@@ -64,6 +64,7 @@ public abstract class SceneTest : IDisposable
         {
             Step(1);
         }
+        Step(1);
     }
 
     protected static void Ride(float x, int steps)

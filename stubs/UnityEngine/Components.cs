@@ -204,7 +204,7 @@ namespace UnityEngine
 
         internal void SendEvents()
         {
-            while (next < events.Count && Time.time - since >= events[next].time - 0.0001f && gameObject.activeInHierarchy)
+            while (next < events.Count && Time.time - since >= events[next].time - Engine.Tolerance && gameObject.activeInHierarchy)
             {
                 gameObject.SendMessage(events[next++].method);
             }

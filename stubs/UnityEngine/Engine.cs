@@ -11,6 +11,8 @@ namespace UnityEngine
     public static class Engine
     {
         public const float FixedStep = 0.02f;
+        // Time.time sums float steps, so a moment due is taken as reached this close to it.
+        internal const float Tolerance = 0.0001f;
 
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         private static readonly List<GameObject> toDestroy = new List<GameObject>();
@@ -105,7 +107,7 @@ namespace UnityEngine
             }
             foreach (var call in invokes.ToArray())
             {
-                if (Time.time >= call.time)
+                if (Time.time >= call.time - Tolerance)
                 {
                     invokes.Remove(call);
                     if (!call.owner.destroyed)
