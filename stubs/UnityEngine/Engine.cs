@@ -63,14 +63,7 @@ namespace UnityEngine
         /// </summary>
         public static void Step()
         {
-            foreach (MonoBehaviour mb in Scripts())
-            {
-                if (!mb.started && Running(mb))
-                {
-                    mb.started = true;
-                    Send(mb, "Start");
-                }
-            }
+            StartNew();
             Time.deltaTime = FixedStep * Time.timeScale;
             if (Time.timeScale > 0)
             {
@@ -127,8 +120,20 @@ namespace UnityEngine
             Flush();
         }
 
+        private static void StartNew()
+        {
+            foreach (MonoBehaviour mb in Scripts())
+            {
+                if (!mb.started && Running(mb))
+                {
+                    mb.started = true;
+                    Send(mb, "Start");
+                }
+            }
+        }
+
         /// <summary>
-        /// Delivers a contact as the physics engine reports it: trigger messages to both when either
+        /// Delivers a contact as the physics engine reports it in the next step: trigger messages to both when either
         /// collider is a trigger, else a collision's enter then exit. False when one has no collider.
         /// </summary>
         public static bool Contact(GameObject a, GameObject b)
@@ -139,6 +144,8 @@ namespace UnityEngine
             {
                 return false;
             }
+            // Physics reports contacts only for objects that have started
+            StartNew();
             if (colliderA.isTrigger || colliderB.isTrigger)
             {
                 a.SendMessage("OnTriggerEnter2D", colliderB);
