@@ -10,7 +10,6 @@ public static class Scene
     {
         Engine.Clear();
         Screen.width = 1000;
-        Screen.height = 1600;
 
         GameObject services = Make("GameData");
         GameData data = services.AddComponent<GameData>();

@@ -106,8 +106,7 @@ namespace UnityEngine
 
     public enum ForceMode2D
     {
-        Force,
-        Impulse
+        Force
     }
 
     public class Rigidbody2D : Component
@@ -121,16 +120,9 @@ namespace UnityEngine
             set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
         }
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            if (mode == ForceMode2D.Force)
-            {
-                this.force += force;
-            }
-            else
-            {
-                velocity += force;
-            }
+            this.force += force;
         }
 
         internal void Integrate(float deltaTime)

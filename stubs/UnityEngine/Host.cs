@@ -15,7 +15,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get; set; } = 1000;
-        public static int height { get; set; } = 1600;
     }
 
     public enum TouchPhase
@@ -51,7 +50,7 @@ namespace UnityEngine
         {
             TouchPhase phase = touches.Count == 0 ? TouchPhase.Began : TouchPhase.Moved;
             touches.Clear();
-            touches.Add(new Touch { phase = phase, position = new Vector2(x, Screen.height / 2) });
+            touches.Add(new Touch { phase = phase, position = new Vector2(x, 0) });
         }
 
         public static void Lift()
