@@ -132,7 +132,7 @@ public class ObstacleTests : SceneTest
     [Fact]
     public void TreeHitTwiceInOneContactCountsOnce()
     {
-        GameObject tree = GameObject.Find("TreePair") != null ? GameObject.Find("Tree") : Spawn(1).transform.GetChild(0).gameObject;
+        GameObject tree = Spawn(1).transform.GetChild(0).gameObject;
         Step(1);
         tree.SendMessage("OnCollisionEnter2D", new Collision2D(Rider.GetComponent<Collider2D>()));
         tree.SendMessage("OnCollisionEnter2D", new Collision2D(Rider.GetComponent<Collider2D>()));
