@@ -68,13 +68,7 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 Time.time += Time.deltaTime;
-                foreach (MonoBehaviour mb in Scripts())
-                {
-                    if (mb.started && Running(mb))
-                    {
-                        Send(mb, "FixedUpdate");
-                    }
-                }
+                SendToStarted("FixedUpdate");
                 foreach (GameObject go in Objects.ToArray())
                 {
                     Rigidbody2D body = go.GetComponent<Rigidbody2D>();
@@ -84,13 +78,7 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (MonoBehaviour mb in Scripts())
-            {
-                if (mb.started && Running(mb))
-                {
-                    Send(mb, "Update");
-                }
-            }
+            SendToStarted("Update");
             foreach (var co in coroutines.ToArray())
             {
                 if (!Running(co.owner) || !co.routine.MoveNext())
@@ -128,6 +116,17 @@ namespace UnityEngine
                 {
                     mb.started = true;
                     Send(mb, "Start");
+                }
+            }
+        }
+
+        private static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour mb in Scripts())
+            {
+                if (mb.started && Running(mb))
+                {
+                    Send(mb, message);
                 }
             }
         }
