@@ -26,13 +26,13 @@ public class FinalScore : MonoBehaviour {
 		FixFlags();
 		// Checked from lowest to highest so the last match wins, e.g. 7000 gives RED; below 3000
 		// the flag stays at its default.
-		if(GameData.instance._gameDataHighscore >= 3000.0f){
+		if(GameData.instance.playerData.highScore >= 3000.0f){
 			_indexFlagEnum = FlagEnum.BLUE;
 		}
-		if(GameData.instance._gameDataHighscore >= 6000.0f){
+		if(GameData.instance.playerData.highScore >= 6000.0f){
 			_indexFlagEnum = FlagEnum.RED;
 		}
-		if(GameData.instance._gameDataHighscore >= 10000.0f){
+		if(GameData.instance.playerData.highScore >= 10000.0f){
 			_indexFlagEnum = FlagEnum.BLACK;
 		}
 	}

@@ -130,17 +130,19 @@ public class RideTests : SceneTest
     [Fact]
     public void ScoreScreenShowsThisRunAndTheBest()
     {
+        Data._gameDataHighscore = 3000;
         Play();
         Ride(500, 1);
-        while (Data.playerData.score < 3000)
+        while (Data.playerData.score < 6000)
         {
             Step(1);
         }
         RideUntilScoreScreen();
+        Step(1);
         string score = ((int)Data.playerData.score).ToString();
-        Assert.Equal("BLUE", Child("RunFlag").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("RED", Child("RunFlag").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(score, Child("RunScore").GetComponent<TextMesh>().text);
-        Assert.Equal("BLUE", Child("BestFlag").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("RED", Child("BestFlag").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(score, Child("HighScore").GetComponent<TextMesh>().text);
     }
 
