@@ -111,13 +111,17 @@ public class GameData : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new SaveDataBinder();
 			FileStream file = File.Open(_saveDataName, FileMode.Open);
-			SaveData data = (SaveData)bf.Deserialize(file);
-			_globalMoney = data.globalCoins;
-			achievements.treesHit = data.maxTreesHit;
-			achievements.magnetsObtained = data.maxMagnets;
-			_gameDataHighscore = data.maxHighScore;
-			Debug.Log("Load");
-			file.Close();
+			try{
+				SaveData data = (SaveData)bf.Deserialize(file);
+				_globalMoney = data.globalCoins;
+				achievements.treesHit = data.maxTreesHit;
+				achievements.magnetsObtained = data.maxMagnets;
+				_gameDataHighscore = data.maxHighScore;
+				Debug.Log("Load");
+			}
+			finally{
+				file.Close();
+			}
 		}
 		else{
 			// First launch writes a zeroed file so the next load finds one.

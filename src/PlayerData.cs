@@ -487,6 +487,11 @@ public class PlayerData : MonoBehaviour
 			estela_on = true;
 		}
         ps_estela.startSize -= 0.003f;
+        // Under the snowball the grey trail stays hidden, as ApplyPowerUps leaves it.
+        if (_snowBallEnabled)
+        {
+            ps_estela.startSize = 0;
+        }
 
         //CALCULO DE LA NUEVA VELOCIDAD
         Vector3 steerVector = Quaternion.Euler(0, 0, m_angle) * new Vector3(0, -1, 0);
@@ -847,13 +852,13 @@ public class PlayerData : MonoBehaviour
     			_snowBallEnabled = true;
     			_currentBonus = 0;
     		}
+
+    		// A bonus of 700 maps to an emission rate of 1000.
+    		this.transform.GetChild(6).GetComponent<ParticleSystem>().emissionRate = _currentBonus*1000/700;
     	}
     	else
     	{
     		this.transform.GetChild(6).GetComponent<ParticleSystem>().emissionRate = 1000;
     	}
-
-    	// A bonus of 700 maps to an emission rate of 1000.
-    	this.transform.GetChild(6).GetComponent<ParticleSystem>().emissionRate = _currentBonus*1000/700;
     }
 }

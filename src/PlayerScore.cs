@@ -70,10 +70,13 @@ public class PlayerScore {
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new SaveDataBinder();
 			FileStream file = File.Open(_saveDataName, FileMode.Open);
-			SaveData data = (SaveData)bf.Deserialize(file);
-			_highScore = data.savedHighScore;
-			
-			file.Close();
+			try{
+				SaveData data = (SaveData)bf.Deserialize(file);
+				_highScore = data.savedHighScore;
+			}
+			finally{
+				file.Close();
+			}
 		}
 		else{
 			BinaryFormatter bf = new BinaryFormatter();
