@@ -46,7 +46,7 @@ public class ScoreFlags : MonoBehaviour
     {
         // Each threshold block checks the current flag, so every achievement and particle burst
         // fires once per run; a big jump in one step can pass several tiers in a single call.
-        if (GameData.instance.playerData.score >= 3000 && (int)_indexFlagEnum == (int)FlagEnum.GREEN )
+        if (GameData.instance.playerData.score >= 3000 && _indexFlagEnum == FlagEnum.GREEN )
         {
             GameData.instance.achievements.AchievementBeginner();
             this.transform.GetChild(1).GetComponent<ParticleSystem>().startColor = new Color32(87, 160, 227, 255);
@@ -90,7 +90,7 @@ public class ScoreFlags : MonoBehaviour
     /// </summary>
     public void ResetFlags()
     {
-        _indexFlagEnum = 0;
+        _indexFlagEnum = FlagEnum.GREEN;
         //Bandera verde
         this.gameObject.GetComponent<SpriteRenderer>().sprite = flags[(int)FlagEnum.GREEN];
     }
