@@ -301,7 +301,7 @@ public class PlayerData : MonoBehaviour
 		// The sprite index runs opposite to the collider index: sprites[20 - i] pairs with
 		// CollidersVectorsUpdate(i). Bands are uneven: -10 to 9 is one band, while near the ends
 		// each band spans 5 degrees.
-		if (m_angle <= -85)
+		if (m_angle <= -m_maxAngle)
         {
             GetComponent<SpriteRenderer>().sprite = sprites[20];
             CollidersVectorsUpdate(0);
@@ -317,7 +317,7 @@ public class PlayerData : MonoBehaviour
                 estela_on = false;
             }
         }
-        else if (m_angle > -85 && m_angle < -80)
+        else if (m_angle > -m_maxAngle && m_angle < -80)
         {
             GetComponent<SpriteRenderer>().sprite = sprites[19];
             CollidersVectorsUpdate(1);
