@@ -285,15 +285,12 @@ public class PlayerData : MonoBehaviour
 		// Full lock is reached 20% of the screen width from the centre, not at the edge. With
 		// width 1000, a touch at x 600 gives (100/400)*2 = 0.5, so the angle is 42. A touch at 700
 		// gives 1.0, so the angle is 85.
-		float m_normalized_x = (Input.GetTouch(m_indexTouch).position.x - Screen.width / 2) / (Screen.width * 0.4f) * 2;
-		if (m_normalized_x > 1) m_normalized_x = 1;
-		else if (m_normalized_x < -1) m_normalized_x = -1;
+		float normalized_x = (Input.GetTouch(m_indexTouch).position.x - Screen.width / 2) / (Screen.width * 0.4f) * 2;
+		if (normalized_x > 1) normalized_x = 1;
+		else if (normalized_x < -1) normalized_x = -1;
         
         // The cast truncates toward zero, so the angle is an integer from -85 to 85.
-        m_angle = (int)(m_maxAngle * m_normalized_x);
-
-        int z = (int)transform.localEulerAngles.z;
-        z = (z > 180) ? z - 360 : z;
+        m_angle = (int)(m_maxAngle * normalized_x);
 
         //Collider y Sprite
         collider.transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,transform.localEulerAngles.y,m_angle);
@@ -495,7 +492,7 @@ public class PlayerData : MonoBehaviour
 
         //CALCULO DE LA NUEVA VELOCIDAD
         Vector3 steerVector = Quaternion.Euler(0, 0, m_angle) * new Vector3(0, -1, 0);
-        Vector2 m_velocity = GetComponent<Rigidbody2D>().velocity;
+        Vector2 currentVelocity = GetComponent<Rigidbody2D>().velocity;
 
         // |sin|*2 runs from 0 to 2 and is floored at _maxFriction. With the default 1.5, only
         // tilts beyond about 49 degrees raise it. At 85 degrees it is about 1.99; at 30 degrees it
@@ -518,21 +515,21 @@ public class PlayerData : MonoBehaviour
                 // where 10*cos a equals friction*|vy|. At a = 0 with friction 1.5, that is about
                 // -6.7.
                 GetComponent<Rigidbody2D>().AddForce(new Vector2(steerVector.x * m_rotateSpeed, steerVector.y * 10), ForceMode2D.Force);
-                GetComponent<Rigidbody2D>().AddForce(new Vector2((-m_velocity.x) * 8f, -m_velocity.y * friction), ForceMode2D.Force);
+                GetComponent<Rigidbody2D>().AddForce(new Vector2((-currentVelocity.x) * 8f, -currentVelocity.y * friction), ForceMode2D.Force);
     		}
             else
             {
 				// The snowball uses weaker damping, so going straight down settles near -10 before
 				// other forces.
 				GetComponent<Rigidbody2D>().AddForce(new Vector2(steerVector.x * 10, steerVector.y * 10), ForceMode2D.Force);
-				GetComponent<Rigidbody2D>().AddForce(new Vector2((-m_velocity.x) * 1.5f, -m_velocity.y), ForceMode2D.Force);
+				GetComponent<Rigidbody2D>().AddForce(new Vector2((-currentVelocity.x) * 1.5f, -currentVelocity.y), ForceMode2D.Force);
             }
     	} 
         else 
         {
 			GetComponent<Rigidbody2D> ().velocity = new Vector2 (GetComponent<Rigidbody2D> ().velocity.x, 0);
 			GetComponent<Rigidbody2D>().AddForce(new Vector2(steerVector.x * m_rotateSpeed, 0), ForceMode2D.Force);
-			GetComponent<Rigidbody2D>().AddForce(new Vector2((-m_velocity.x) * 8f, 0), ForceMode2D.Force);
+			GetComponent<Rigidbody2D>().AddForce(new Vector2((-currentVelocity.x) * 8f, 0), ForceMode2D.Force);
 		}
 	}
 
