@@ -553,11 +553,11 @@ public class PlayerData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This takes a multiplier, not a percent: 0.5 halves the speed.
+	/// 0.5 halves the speed.
 	/// </summary>
-	public void ReduceSpeed(float percentage)
+	public void ReduceSpeed(float multiplier)
 	{
-		GetComponent<Rigidbody2D>().velocity *= percentage;
+		GetComponent<Rigidbody2D>().velocity *= multiplier;
 	}
 
 	private void Death()
@@ -801,14 +801,14 @@ public class PlayerData : MonoBehaviour
 
 	}
 
-	private void CollidersVectorsUpdate(int angle)
+	private void CollidersVectorsUpdate(int index)
 	{
-        collider.transform.localPosition = m_listOfPositions[angle];
-        collider.transform.localEulerAngles = m_listOfAngles[angle];
+        collider.transform.localPosition = m_listOfPositions[index];
+        collider.transform.localEulerAngles = m_listOfAngles[index];
 
         // The steep ends of the table (indices 0-3 and 17-20) move the trail to z = -3; all others
         // use z = 1.
-        if(angle <= 3 || angle >= 17)
+        if(index <= 3 || index >= 17)
 		{
 			estela.transform.localPosition = new Vector3(estela.transform.localPosition.x,estela.transform.localPosition.y,-3f); 
 		}
