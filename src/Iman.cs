@@ -4,7 +4,7 @@ public class Iman : MonoBehaviour
 {
     private SpriteRenderer sp_iman;
 
-    private AudioSource coinSound;
+    private AudioSource pickupSound;
 
     public Iman()
     {
@@ -12,7 +12,7 @@ public class Iman : MonoBehaviour
     }
     private void Awake()
     {
-        coinSound = gameObject.GetComponent<AudioSource>();
+        pickupSound = gameObject.GetComponent<AudioSource>();
     }
     void Start()
     {
@@ -25,7 +25,7 @@ public class Iman : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            coinSound.Play();
+            pickupSound.Play();
             sp_iman.enabled = false;
             GameData.instance.playerData.imanEnabled = true;
             

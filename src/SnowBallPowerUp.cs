@@ -3,12 +3,12 @@ using UnityEngine;
 public class SnowBallPowerUp : MonoBehaviour
 {
     private SpriteRenderer sp_snowball;
-    private AudioSource coinSound;
+    private AudioSource pickupSound;
 
     public SnowBallPowerUp() { }
     private void Awake()
     {
-        coinSound = gameObject.GetComponent<AudioSource>();
+        pickupSound = gameObject.GetComponent<AudioSource>();
     }
     void Start()
     {
@@ -21,7 +21,7 @@ public class SnowBallPowerUp : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            coinSound.Play();
+            pickupSound.Play();
             sp_snowball.enabled = false;
             GameData.instance.playerData.snowBallEnabled = true;
             // Child 0 is hidden too, so nothing of the pickup stays visible.
