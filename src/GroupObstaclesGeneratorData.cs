@@ -49,9 +49,7 @@ public class GroupObstaclesGeneratorData : MonoBehaviour {
 	}
 	//Sirve para que la respawne donde debe cuando se reinicia la partida
 	public void ReplayGenerate(){
-		int posicion = 0;
-		
-		posicion = Random.Range(0, Max_Faciles);
+		int posicion = Random.Range(0, Max_Faciles);
 		// First group after a replay always comes from the easy range at a fixed spot.
 		Instantiate(arrayGroupObstacles[posicion], new Vector3(0.0f, -5.5f, -5.0f), Quaternion.identity);
 	}
