@@ -46,9 +46,9 @@ public class ScrollTreadMill : MonoBehaviour
             {
                 // Index of the piece before this one, wrapping to the end; adding Length keeps the
                 // value non-negative at index 0.
-                int i = (System.Array.IndexOf(aScrolls, scroll) + aScrolls.Length - 1) % aScrolls.Length;
+                int preIndex = (System.Array.IndexOf(aScrolls, scroll) + aScrolls.Length - 1) % aScrolls.Length;
                 // Puts it one piece height lower, so the pieces join with no gap.
-                float y = aScrolls[i].transform.position.y - aScrolls[i].GetComponent<Renderer>().bounds.size.y;
+                float y = aScrolls[preIndex].transform.position.y - aScrolls[preIndex].GetComponent<Renderer>().bounds.size.y;
                 scroll.transform.position = new Vector3(scroll.transform.position.x, y, scroll.transform.position.z);
             }
         }
